@@ -1,0 +1,16 @@
+using UnityEngine;
+
+[System.Serializable]
+public class rope : MonoBehaviour
+{
+		public rope ()
+		{
+		}
+		
+		/// <summary>
+		/// Update is empty, so this component adds no per-frame behaviour.
+		/// </summary>
+		public void Update ()
+		{
+		}
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+public class triggerSwordMen : MonoBehaviour
+{
+	public GameObject SwordMan;
+
+	public triggerSwordMen()
+	{
+	}
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+        print(RuntimeServices.op_Addition("missionComplete is ......", GameController.missionComplete));
+    }
+
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		if (other.gameObject.name == "Player")
+		{
+			if (SwordMan != null)
+			{
+				SwordMan.SetActive(true);
+			}
+		}
+	}
+
+}

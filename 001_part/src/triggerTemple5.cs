@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class triggerTemple5 : MonoBehaviour
+{
+	public GameObject Archer1;
+
+	public GameObject Archer2;
+
+	public triggerTemple5()
+	{
+	}
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		if ((other.gameObject.name == "ArcherPlayer") || (other.gameObject.name == "Player"))
+		{
+			if (Archer1 != null)
+			{
+				Archer1.SetActive(true);
+				((ArcherEnemyAI)Archer1.GetComponent(typeof(ArcherEnemyAI))).enabled = true;
+			}
+			if (Archer2 != null)
+			{
+				Archer2.SetActive(true);
+				((ArcherEnemyAI)Archer2.GetComponent(typeof(ArcherEnemyAI))).enabled = true;
+			}
+		}
+	}
+
+}
