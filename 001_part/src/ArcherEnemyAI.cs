@@ -109,7 +109,7 @@ public class ArcherEnemyAI : MonoBehaviour
 
 		public Transform rightHand;
 
-		public stickTo stickToScript;
+		public stickToEnemy stickToScript;
 
 		public GameObject findStickToScript;
 

@@ -78,7 +78,7 @@ public class EnemyNormal10 : MonoBehaviour
 		{
 			// isTrigger is static and shared by every enemy of this type.
 			isTrigger = true;
-			((PatrolBehaviornewlivemenu)gameObject.GetComponent(typeof(PatrolBehaviornewlivemenu))).enabled = false;
+			((PatrolToplayer)gameObject.GetComponent(typeof(PatrolToplayer))).enabled = false;
 			if (isSwing)
 			{
 				if (!gameObject.animation.IsPlaying("ARCH_Dying"))
@@ -96,12 +96,12 @@ public class EnemyNormal10 : MonoBehaviour
 			// resumes.
 			if (Application.loadedLevel == 5 && !(dist > distCheck))
 			{
-				((PatrolBehaviornewlivemenu)gameObject.GetComponent(typeof(PatrolBehaviornewlivemenu))).enabled = true;
+				((PatrolToplayer)gameObject.GetComponent(typeof(PatrolToplayer))).enabled = true;
 				gameObject.animation.Blend("runWeapon", 0.3f, 0.3f);
 			}
 			else if (Application.loadedLevel != 5)
 			{
-				((PatrolBehaviornewlivemenu)gameObject.GetComponent(typeof(PatrolBehaviornewlivemenu))).enabled = true;
+				((PatrolToplayer)gameObject.GetComponent(typeof(PatrolToplayer))).enabled = true;
 				gameObject.animation.Blend("runWeapon", 0.3f, 0.3f);
 			}
 		}
@@ -138,5 +138,15 @@ public class EnemyNormal10 : MonoBehaviour
 	public virtual void Thrust()
 	{
 		isThrust = true;
+	}
+
+	public virtual void SwingLeft()
+	{
+		Thrust();
+	}
+
+	public virtual void idleanim()
+	{
+		gameObject.animation.Stop("2HitComboSpecialWeapon");
 	}
 }

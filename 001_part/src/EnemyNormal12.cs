@@ -54,7 +54,7 @@ public class EnemyNormal12 : MonoBehaviour
 		if (dist < 2f)
 		{
 			isTrigger = true;
-			((PatrolBehaviornewlivemenu)gameObject.GetComponent(typeof(PatrolBehaviornewlivemenu))).enabled = false;
+			((PatrolToplayer)gameObject.GetComponent(typeof(PatrolToplayer))).enabled = false;
 			if (isSwing)
 			{
 				if (!gameObject.animation.IsPlaying("ARCH_Dying"))
@@ -66,7 +66,7 @@ public class EnemyNormal12 : MonoBehaviour
 		}
 		else if (!gameObject.animation.IsPlaying("ARCH_Dying") && !(dist > dist1))
 		{
-			((PatrolBehaviornewlivemenu)gameObject.GetComponent(typeof(PatrolBehaviornewlivemenu))).enabled = true;
+			((PatrolToplayer)gameObject.GetComponent(typeof(PatrolToplayer))).enabled = true;
 			gameObject.animation["run_normal"].speed = 1.3f;
 			gameObject.animation.Blend("run_normal", 0.3f, 0.3f);
 		}
@@ -105,5 +105,15 @@ public class EnemyNormal12 : MonoBehaviour
 	public virtual void Thrust()
 	{
 		isThrust = true;
+	}
+
+	public virtual void SwingLeft()
+	{
+		Thrust();
+	}
+
+	public virtual void idleanim()
+	{
+		gameObject.animation.Stop("attack_1_2handed");
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 [System.Serializable]
 public class ProjectileEnable : MonoBehaviour {
-public projectile projectileScript;
+public EnemyProjectile projectileScript;
 
 
 // Use this for initialization

@@ -26,7 +26,7 @@ public class SwitchScript : MonoBehaviour
 	{
 
 		if (ArcherEnemy != null) {
-			((PatrolBehaviornew)ArcherEnemy.GetComponent (typeof(PatrolBehaviornew))).enabled = false;
+			((PatrolToplayer)ArcherEnemy.GetComponent (typeof(PatrolToplayer))).enabled = false;
 			((ArcherEnemyAI)ArcherEnemy.GetComponent (typeof(ArcherEnemyAI))).enabled = true;
 			Invoke ("ReverseScriptSwitch", 8.0f);
 		}
@@ -38,7 +38,7 @@ public class SwitchScript : MonoBehaviour
 		if (ArcherEnemy != null) {
 			ArcherEnemy.animation.CrossFade ("ARCH_Run", 0.2f, PlayMode.StopAll);
 			((ArcherEnemyAI)ArcherEnemy.GetComponent (typeof(ArcherEnemyAI))).enabled = false;
-			((PatrolBehaviornew)ArcherEnemy.GetComponent (typeof(PatrolBehaviornew))).enabled = true;
+			((PatrolToplayer)ArcherEnemy.GetComponent (typeof(PatrolToplayer))).enabled = true;
 			Invoke ("ScriptSwitch", 4.0f);
 		}
 	}

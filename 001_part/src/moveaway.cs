@@ -3,7 +3,7 @@ using UnityEngine;
 public class moveaway : MonoBehaviour
 {
     public bool distLimit = false; //dist limit for behavior change.
-    public PatrolBehaviornew patrolB;
+    public PatrolToplayer patrolB;
     public Animation modelAnimation;
     public float awareDistance = 8;
     public float scaredDistance = 4;

@@ -21,12 +21,12 @@ public class triggerTemple2 : MonoBehaviour
 	{
 		if ((other.gameObject.name == "EnemyArcher1") || (other.gameObject.name == "EnemyArcher3"))
 		{
-			((PatrolBehaviornew)Archer1.GetComponent(typeof(PatrolBehaviornew))).enabled = false;
+			((PatrolToplayer)Archer1.GetComponent(typeof(PatrolToplayer))).enabled = false;
 			((ArcherEnemyAI)Archer1.GetComponent(typeof(ArcherEnemyAI))).enabled = true;
 		}
 		if ((other.gameObject.name == "EnemyArcher2") || (other.gameObject.name == "EnemyArcher4"))
 		{
-			((PatrolBehaviornew)Archer2.GetComponent(typeof(PatrolBehaviornew))).enabled = false;
+			((PatrolToplayer)Archer2.GetComponent(typeof(PatrolToplayer))).enabled = false;
 			((ArcherEnemyAI)Archer2.GetComponent(typeof(ArcherEnemyAI))).enabled = true;
 		}
 	}

@@ -22,7 +22,7 @@ public class triggerTemple4 : MonoBehaviour
 			if (Archer4 != null)
 			{
 				Archer4.SetActive(true);
-				Archer4.GetComponent("ArcherEnemyAI").active = true;
+				((Behaviour)Archer4.GetComponent("ArcherEnemyAI")).enabled = true;
 			}
 		}
 	}
