@@ -383,7 +383,7 @@ namespace UnityEngine
             for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
                 {
-                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly)
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly)
                         continue;
                     object v = f.GetValue(from);
                     if (v is Object o && map.ContainsKey(o))

@@ -1,7 +1,5 @@
 // A stand-in for the Unity engine: the immediate GUI (buttons answer a click of the host; drawing
 // draws nothing, as no renderer is rebuilt), GUI textures and texts, uGUI texts and canvases.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class GUIStyleState
@@ -37,31 +35,31 @@ namespace UnityEngine
         public static Color color = Color.white;
         public static int depth;
 
-        /// <summary>The rects of the buttons drawn in the last OnGUI pass, for a host to look at.</summary>
-        public static readonly List<Rect> buttons = new List<Rect>();
-
         internal static void Reset()
         {
             click = passClick = null;
             skin = new GUISkin();
             color = Color.white;
-            buttons.Clear();
         }
 
         internal static void BeginPass()
         {
             passClick = click;
             click = null;
-            buttons.Clear();
         }
 
         internal static void EndPass() { passClick = null; }
 
-        /// <summary>True in the OnGUI pass after a click inside the rect (GUI coordinates, y down).</summary>
+        /// <summary>
+        /// True in the OnGUI pass after a click inside the rect (GUI coordinates, y down). The first
+        /// button that takes the click uses it up.
+        /// </summary>
         public static bool Button(Rect position, string text, GUIStyle style)
         {
-            buttons.Add(position);
-            return passClick.HasValue && position.Contains(passClick.Value);
+            if (!passClick.HasValue || !position.Contains(passClick.Value))
+                return false;
+            passClick = null;
+            return true;
         }
 
         public static bool Button(Rect position, string text) { return Button(position, text, null); }
