@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -13,16 +14,18 @@ using Xunit;
 /// </summary>
 public abstract class SceneTest : IDisposable
 {
+    // The game's statics as they first were, read before any test ran.
+    static readonly Dictionary<FieldInfo, object> firstStatics = typeof(GameController).Assembly.GetTypes()
+        .Where(t => !t.IsGenericTypeDefinition)
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly)
+        .ToDictionary(f => f, f => f.GetValue(null));
+
     protected SceneTest()
     {
         EngineHost.Reset();
-        foreach (Type type in typeof(GameController).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition))
-        {
-            foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                if (!f.IsLiteral && !f.IsInitOnly)
-                    f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            type.TypeInitializer?.Invoke(null, null);
-        }
+        foreach (KeyValuePair<FieldInfo, object> pair in firstStatics)
+            pair.Key.SetValue(null, pair.Value);
     }
 
     public virtual void Dispose()
