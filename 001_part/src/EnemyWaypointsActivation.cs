@@ -64,7 +64,8 @@ public class EnemyWaypointsActivation : MonoBehaviour
 										Destroy (EnemyCollection [EnemyCollectionActive]);
 										EnemyCollectionActive++;
 				
-										EnemyCollection [EnemyCollectionActive].SetActive (true);
+										if (EnemyCollectionActive < EnemyCollection.Length)
+												EnemyCollection [EnemyCollectionActive].SetActive (true);
 				
 										print (EnemyCollectionActive);
 				
@@ -82,7 +83,8 @@ public class EnemyWaypointsActivation : MonoBehaviour
 										Destroy (EnemyCollection [EnemyCollectionActive]);
 										EnemyCollectionActive++;
 				
-										EnemyCollection [EnemyCollectionActive].SetActive (true);
+										if (EnemyCollectionActive < EnemyCollection.Length)
+												EnemyCollection [EnemyCollectionActive].SetActive (true);
 				
 										print (EnemyCollectionActive);
 				
