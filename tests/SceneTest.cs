@@ -30,7 +30,7 @@ public abstract class SceneTest : IDisposable
 
     public virtual void Dispose()
     {
-        Assert.Empty(EngineHost.Errors);
+        Assert.True(EngineHost.Errors.Count == 0, string.Join("\n", EngineHost.Errors));
     }
 
     /// <summary>A script on a new object, its scene references wired.</summary>
