@@ -51,6 +51,11 @@ public abstract class SceneTest : IDisposable
         return go;
     }
 
+    protected static void Near(Vector3 expected, Vector3 actual)
+    {
+        Assert.True(Vector3.Distance(expected, actual) < 1e-3f, "expected " + expected + ", got " + actual);
+    }
+
     /// <summary>A click at the centre of a GUI rect, seen by the next OnGUI pass.</summary>
     protected static void ClickOn(Rect rect)
     {
