@@ -186,6 +186,20 @@ public class LiveMenuTests : SceneTest
     }
 
     [Fact]
+    public void TheNextOpenLevelPulses()
+    {
+        PlayerPrefs.SetString("LEVEL2", "true");
+        StartMenu();
+        Assert.True(menu.level2.activeSelf);
+        Assert.False(menu.level2hover.activeSelf);
+        EngineHost.Run(0.32f);
+        Assert.True(menu.level2hover.activeSelf);
+        Assert.False(menu.level2.activeSelf);
+        EngineHost.Run(0.3f);
+        Assert.True(menu.level2.activeSelf);
+    }
+
+    [Fact]
     public void HorizontalSwipeTurnsThePagesAndTwoReleasesMakeADoubleTap()
     {
         StartMenu();

@@ -104,8 +104,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
         public static void SetString(string key, string value) { values[key] = value; }
         public static void SetInt(string key, int value) { values[key] = value; }
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteAll() { values.Clear(); }
 
         public static void Save()
         {
@@ -137,7 +135,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { EngineHost.Write(message == null ? "Null" : message.ToString()); }
-        public static void LogError(object message) { EngineHost.Error(message == null ? "Null" : message.ToString()); }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }

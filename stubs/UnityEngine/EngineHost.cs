@@ -159,7 +159,6 @@ namespace UnityEngine
         {
             if (e is Animation a) a.Advance(Time.deltaTime);
             else if (e is NavMeshAgent n) n.Advance(Time.deltaTime);
-            else if (e is AudioSource s) s.Advance(Time.deltaTime);
         }
 
         static void Broadcast(string message)
@@ -458,11 +457,6 @@ namespace UnityEngine
         {
             Input.next.down.Add(key);
             Input.next.up.Add(key);
-        }
-
-        public static void Hold(KeyCode key, bool held)
-        {
-            if (held) Input.next.held.Add(key); else Input.next.held.Remove(key);
         }
 
         public static void Axis(string name, float value) { Input.next.axes[name] = value; }

@@ -5,7 +5,6 @@ namespace UnityEngine
     public class GUIStyleState
     {
         public Color textColor;
-        public Texture2D background;
     }
 
     public class GUIStyle
@@ -33,7 +32,6 @@ namespace UnityEngine
         static Vector2? passClick;
         public static GUISkin skin = new GUISkin();
         public static Color color = Color.white;
-        public static int depth;
 
         internal static void Reset()
         {
@@ -67,15 +65,11 @@ namespace UnityEngine
         public static bool Button(Rect position, Texture image) { return Button(position, "", null); }
 
         public static void DrawTexture(Rect position, Texture image) { }
-        public static void Label(Rect position, string text) { }
-        public static void Label(Rect position, string text, GUIStyle style) { }
     }
 
     /// <summary>A texture laid on the screen: its rect is its object's viewport position plus pixelInset.</summary>
     public class GUITexture : Behaviour
     {
-        public Texture texture;
-        public Color color = Color.white;
         public Rect pixelInset;
 
         public Rect GetScreenRect()
@@ -90,8 +84,6 @@ namespace UnityEngine
         {
             base.CopyTo(clone);
             GUITexture g = (GUITexture)clone;
-            g.texture = texture;
-            g.color = color;
             g.pixelInset = pixelInset;
         }
     }

@@ -10,26 +10,19 @@ namespace UnityEngine
         static float scale = 1;
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
-        public static int frameCount { get; private set; }
         public static float fixedDeltaTime { get { return EngineHost.FrameTime; } }
         public static float timeScale { get { return scale; } set { scale = value < 0 ? 0 : value; } }
 
         internal static void Advance(float step)
         {
-            unscaledDeltaTime = step;
             deltaTime = step * scale;
             time += deltaTime;
-            realtimeSinceStartup += step;
-            frameCount++;
         }
 
         internal static void Reset()
         {
             scale = 1;
-            deltaTime = time = unscaledDeltaTime = realtimeSinceStartup = 0;
-            frameCount = 0;
+            deltaTime = time = 0;
         }
     }
 
@@ -46,10 +39,9 @@ namespace UnityEngine
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
-    public enum KeyCode { None, Space, Escape, UpArrow, DownArrow, LeftArrow, RightArrow, Return }
+    public enum KeyCode { None, Space, Escape, UpArrow, DownArrow }
 
     public static class Input
     {
@@ -59,7 +51,7 @@ namespace UnityEngine
             public Vector3 mousePosition;
             public bool mouseHeld;
             public Vector3 acceleration;
-            public readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
+            public readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
             public readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         }
 
@@ -69,11 +61,10 @@ namespace UnityEngine
 
         internal static void BeginFrame() { now = next; }
 
-        /// <summary>Touches, keys pressed and axes last one frame; the mouse, held keys and tilt stay.</summary>
+        /// <summary>Touches, keys pressed and axes last one frame; the mouse and tilt stay.</summary>
         internal static void EndFrame()
         {
             next = new State { mousePosition = now.mousePosition, mouseHeld = now.mouseHeld, acceleration = now.acceleration };
-            next.held.UnionWith(now.held);
         }
 
         public static int touchCount { get { return now.touches.Length; } }
@@ -84,9 +75,7 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return button == 0 && now.mouseHeld; }
         public static bool GetKeyDown(KeyCode key) { return now.down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return now.up.Contains(key); }
-        public static bool GetKey(KeyCode key) { return now.held.Contains(key) || now.down.Contains(key); }
         public static bool GetKeyDown(string name) { return GetKeyDown(Parse(name)); }
-        public static bool GetKeyUp(string name) { return GetKeyUp(Parse(name)); }
 
         public static float GetAxis(string name)
         {
@@ -102,9 +91,6 @@ namespace UnityEngine
                 case "escape": return KeyCode.Escape;
                 case "up": return KeyCode.UpArrow;
                 case "down": return KeyCode.DownArrow;
-                case "left": return KeyCode.LeftArrow;
-                case "right": return KeyCode.RightArrow;
-                case "return": return KeyCode.Return;
                 default: return KeyCode.None;
             }
         }

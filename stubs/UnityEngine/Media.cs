@@ -1,6 +1,7 @@
 // A stand-in for the Unity engine: animation (clips added by the scene, states whose time runs while
 // they play), audio (sources record what they played), cameras, renderers, textures and particle
 // emitters. Nothing is drawn or heard.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -72,7 +73,6 @@ namespace UnityEngine
             return true;
         }
 
-        public void CrossFade(string animation) { Play(animation); }
         public void CrossFade(string animation, float fadeLength) { Play(animation); }
         public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
 
@@ -84,8 +84,6 @@ namespace UnityEngine
             s.weight = targetWeight;
             s.enabled = true;
         }
-
-        public void Blend(string animation) { Blend(animation, 1, 0.3f); }
 
         public void Stop()
         {
@@ -130,32 +128,24 @@ namespace UnityEngine
         }
     }
 
-    public class AudioClip : Object
-    {
-        public float length = 1;
-    }
 
-    /// <summary>Records what it played; a clip plays for its length.</summary>
+
+    public class AudioClip : Object { }
+
+    /// <summary>Records what it played.</summary>
     public class AudioSource : Behaviour
     {
         public static readonly List<AudioClip> playedAtPoint = new List<AudioClip>();
         public readonly List<AudioClip> played = new List<AudioClip>();
         public AudioClip clip;
-        public float volume = 1, pitch = 1;
-        public bool loop, mute, playOnAwake;
-        float playing;
-
-        public bool isPlaying { get { return playing > 0 || (loop && playing < 0); } }
+        public float volume = 1;
 
         public void Play()
         {
             if (clip == null)
                 return;
             played.Add(clip);
-            playing = loop ? -1 : clip.length;
         }
-
-        public void Stop() { playing = 0; }
 
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1); }
 
@@ -173,19 +163,12 @@ namespace UnityEngine
                 playedAtPoint.Add(clip);
         }
 
-        internal void Advance(float dt)
-        {
-            if (playing > 0)
-                playing = System.Math.Max(0, playing - dt);
-        }
-
         internal override void CopyTo(Component clone)
         {
             base.CopyTo(clone);
             AudioSource a = (AudioSource)clone;
             a.clip = clip;
             a.volume = volume;
-            a.loop = loop;
         }
     }
 
@@ -198,7 +181,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60, orthographicSize = 5, nearClipPlane = 0.3f, farClipPlane = 1000;
-        public bool orthographic;
         Matrix4x4? projection;
 
         /// <summary>The first enabled camera tagged MainCamera.</summary>
@@ -234,7 +216,7 @@ namespace UnityEngine
         /// <summary>A ray from the camera through a screen point (pixels, y up).</summary>
         public Ray ScreenPointToRay(Vector3 position)
         {
-            float t = Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2);
+            float t = (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
             float x = (2 * position.x / Screen.width - 1) * t * aspect, y = (2 * position.y / Screen.height - 1) * t;
             return new Ray(transform.position, transform.TransformDirection(new Vector3(x, y, 1)));
         }
@@ -293,7 +275,7 @@ namespace UnityEngine
 
     public class ParticleEmitter : Component
     {
-        public float minSize, maxSize = 1;
+        public float maxSize = 1;
         public Vector3 worldVelocity;
         public bool emit = true;
     }

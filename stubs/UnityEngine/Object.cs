@@ -20,8 +20,6 @@ namespace UnityEngine
         public RequireComponent(Type type) { }
     }
 
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
     public class Object
     {
         static int lastId;
@@ -103,7 +101,6 @@ namespace UnityEngine
         public Transform transform { get { return (Transform)components[0]; } }
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return self; } }
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
         public bool activeInHierarchy
         {
@@ -136,8 +133,6 @@ namespace UnityEngine
         {
             return FindGameObjectsWithTag(tag).FirstOrDefault();
         }
-
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
@@ -283,8 +278,6 @@ namespace UnityEngine
             EngineHost.Resume(this, p);
             return new Coroutine();
         }
-
-        public void StopAllCoroutines() { pending.RemoveAll(p => p.routine != null); }
 
         public static void print(object message) { Debug.Log(message); }
     }

@@ -75,7 +75,6 @@ namespace UnityEngine
             return true;
         }
 
-        public void Move(Vector3 motion) { transform.position += motion; }
     }
 
     public enum RigidbodyConstraints
@@ -90,7 +89,7 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public float mass = 1;
-        public bool isKinematic, useGravity = true, freezeRotation;
+        public bool isKinematic, freezeRotation;
         public RigidbodyConstraints constraints;
 
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
@@ -134,7 +133,6 @@ namespace UnityEngine
             r.velocity = velocity;
             r.mass = mass;
             r.isKinematic = isKinematic;
-            r.useGravity = useGravity;
             r.freezeRotation = freezeRotation;
             r.constraints = constraints;
         }
@@ -146,16 +144,12 @@ namespace UnityEngine
         public float distance;
         public Collider collider;
         public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
 
     public class Collision
     {
         public Collider collider;
-        public Vector3 relativeVelocity;
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
     }
 
     public static class Physics

@@ -19,7 +19,6 @@ namespace UnityEngine
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
         public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
         public Vector3 localScale { get { return localScl; } set { localScl = value; } }
-        public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 
         public Vector3 lossyScale
         {
@@ -60,8 +59,6 @@ namespace UnityEngine
             }
         }
 
-        public void SetParent(Transform p) { parent = p; }
-
         /// <summary>Puts this under a parent keeping its local values.</summary>
         internal void Attach(Transform p)
         {
@@ -70,8 +67,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 
@@ -84,7 +79,6 @@ namespace UnityEngine
 
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
         public Vector3 TransformDirection(float x, float y, float z) { return rotation * new Vector3(x, y, z); }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
         public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 
@@ -94,7 +88,6 @@ namespace UnityEngine
         }
 
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-        public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
 
         public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
 
@@ -118,13 +111,6 @@ namespace UnityEngine
                 localRot = localRot * Quaternion.AngleAxis(angle, axis);
             else
                 rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-        }
-
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
         }
 
         public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
