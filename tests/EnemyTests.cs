@@ -460,8 +460,10 @@ public class EnemyTests : SceneTest
 
     // EnemyWaypointsActivation
 
-    EnemyWaypointsActivation Waves(int count)
+    /// <summary>The waves of a level, each an object with one enemy capsule under it; the first is active.</summary>
+    static EnemyWaypointsActivation Waves(int level, int count)
     {
+        EngineHost.LoadLevel(level);
         EnemyWaypointsActivation waves = new GameObject("Waves").AddComponent<EnemyWaypointsActivation>();
         waves.EnemyCollection = Enumerable.Range(0, count).Select(i =>
         {
@@ -470,6 +472,7 @@ public class EnemyTests : SceneTest
             wave.SetActive(i == 0);
             return wave;
         }).ToArray();
+        EngineHost.Step();
         return waves;
     }
 
@@ -480,13 +483,19 @@ public class EnemyTests : SceneTest
         EngineHost.Step(2);
     }
 
+    /// <summary>Clears the waves in turn, then runs the frame that reacts to the last.</summary>
+    static void ClearAll(EnemyWaypointsActivation waves)
+    {
+        foreach (GameObject wave in waves.EnemyCollection.ToArray())
+            ClearWave(wave);
+        EngineHost.Step();
+    }
+
     [Fact]
     public void EachClearedWaveGivesWayToTheNextUntilTheMissionIsComplete()
     {
-        EngineHost.LoadLevel(2);
-        EnemyWaypointsActivation waves = Waves(4);
         PlayerPrefs.SetInt("waveis", 3);
-        EngineHost.Step();
+        EnemyWaypointsActivation waves = Waves(2, 4);
         Assert.Equal(0, PlayerPrefs.GetInt("waveis"));
         GameObject[] all = waves.EnemyCollection.ToArray();
         ClearWave(all[0]);
@@ -495,9 +504,7 @@ public class EnemyTests : SceneTest
         Assert.Equal(1, PlayerPrefs.GetInt("waveis"));
         EngineHost.Step(5);
         Assert.Equal(1, waves.EnemyCollectionActive);
-        for (int i = 1; i < 4; i++)
-            ClearWave(all[i]);
-        EngineHost.Step();
+        ClearAll(waves);
         Assert.Equal(4, PlayerPrefs.GetInt("waveis"));
         Assert.True(GameController.missionComplete);
     }
@@ -505,22 +512,12 @@ public class EnemyTests : SceneTest
     [Fact]
     public void SceneSevenRunsEightWavesAndSceneElevenEndsWithTheFinale()
     {
-        EngineHost.LoadLevel(7);
-        EnemyWaypointsActivation waves = Waves(8);
-        EngineHost.Step();
-        foreach (GameObject wave in waves.EnemyCollection.ToArray())
-            ClearWave(wave);
-        EngineHost.Step();
+        ClearAll(Waves(7, 8));
         Assert.Equal(8, PlayerPrefs.GetInt("waveis"));
         Assert.True(GameController.missionComplete);
 
         GameController.missionComplete = false;
-        EngineHost.LoadLevel(11);
-        waves = Waves(4);
-        EngineHost.Step();
-        foreach (GameObject wave in waves.EnemyCollection.ToArray())
-            ClearWave(wave);
-        EngineHost.Step();
+        ClearAll(Waves(11, 4));
         Assert.Equal(4, PlayerPrefs.GetInt("waveis"));
         Assert.True(fadinManage.check);
         Assert.False(GameController.missionComplete);
@@ -529,19 +526,11 @@ public class EnemyTests : SceneTest
     [Fact]
     public void ClearingTheWavesOfScenesOneAndEightCompletesNothing()
     {
-        EngineHost.LoadLevel(1);
-        EnemyWaypointsActivation waves = Waves(4);
-        EngineHost.Step();
-        foreach (GameObject wave in waves.EnemyCollection.ToArray())
-            ClearWave(wave);
-        EngineHost.Step();
+        ClearAll(Waves(1, 4));
         Assert.Equal(4, PlayerPrefs.GetInt("waveis"));
         Assert.False(GameController.missionComplete);
 
-        EngineHost.LoadLevel(8);
-        waves = Waves(4);
-        EngineHost.Step();
-        ClearWave(waves.EnemyCollection[0]);
+        ClearWave(Waves(8, 4).EnemyCollection[0]);
         Assert.Equal(0, PlayerPrefs.GetInt("waveis"));
     }
 
