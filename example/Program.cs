@@ -112,7 +112,7 @@ static class Program
         var shown = Fields(menu).Concat(Fields(store)).Where(g => g.activeInHierarchy).Select(g => g.name).Distinct().OrderBy(n => n);
         Console.WriteLine("shows: " + string.Join(", ", shown));
         if (menu.Loading != null)
-            Console.WriteLine("loading: " + (menu.Loading.isDone ? "done" : (int)(menu.Loading.progress * 100) + "%"));
+            Console.WriteLine("loading: " + (menu.Loading.isDone ? "done" : Math.Round(menu.Loading.progress * 100) + "%"));
         Console.WriteLine("MusicOn: " + PlayerPrefs.GetString("MusicOn") + "  SoundOn: " + PlayerPrefs.GetString("SoundOn")
             + "  coins: " + StatsControl.noOfCoins + "  arrows: " + StatsControl.noOfArrows);
     }

@@ -140,7 +140,7 @@ public class LiveMenuTests : SceneTest
         PlayerPrefs.SetString("pehliBar", "han");
         menu.StoryFunc();
         Assert.True(menu.loadingImg.activeSelf);
-        EngineHost.Run(0.4f);
+        EngineHost.Run(1.02f);
         Assert.Equal(1, Application.loadedLevel);
     }
 
@@ -157,7 +157,9 @@ public class LiveMenuTests : SceneTest
         EngineHost.Step();
         Assert.True(progress > 0);
         Assert.Equal(progress * 1.02f, menu.LoadingBarFG.transform.localScale.x, 3);
-        EngineHost.Run(0.3f);
+        EngineHost.Run(0.5f);
+        Assert.Equal(0, Application.loadedLevel);
+        EngineHost.Run(0.5f);
         Assert.Equal(4, Application.loadedLevel);
     }
 

@@ -26,7 +26,7 @@ namespace UnityEngine
         /// <summary>Takes effect at the end of the frame.</summary>
         public static void LoadLevel(int index) { EngineHost.levelToLoad = index; }
 
-        /// <summary>Loads over some frames; progress runs from 0 to 1, then the level is loaded.</summary>
+        /// <summary>Loads over a second of frames; progress runs from 0 to 1, then the level is loaded.</summary>
         public static AsyncOperation LoadLevelAsync(int index)
         {
             AsyncOperation op = new AsyncOperation { level = index };
@@ -38,7 +38,7 @@ namespace UnityEngine
         {
             foreach (AsyncOperation op in loads.ToList())
             {
-                op.progress = Math.Min(1, op.progress + 0.1f);
+                op.progress = Math.Min(1, op.progress + EngineHost.FrameTime);
                 if (op.progress >= 1)
                 {
                     op.isDone = true;
