@@ -38,7 +38,7 @@ namespace UnityEngine
         {
             foreach (AsyncOperation op in loads.ToList())
             {
-                op.progress = Math.Min(1, op.progress + EngineHost.FrameTime);
+                op.progress = Math.Min(1, ++op.frames * EngineHost.FrameTime);
                 if (op.progress >= 1)
                 {
                     op.isDone = true;
@@ -63,7 +63,7 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        internal int level;
+        internal int level, frames;
         public float progress { get; internal set; }
         public bool isDone { get; internal set; }
     }
