@@ -32,7 +32,6 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-        public AnimationClip clip;
         public WrapMode wrapMode;
 
         /// <summary>The state of a clip, or null when the animation lacks it.</summary>
@@ -44,8 +43,6 @@ namespace UnityEngine
         public void AddClip(AnimationClip clip, string newName)
         {
             states[newName] = new AnimationState { name = newName, clip = clip, wrapMode = clip.wrapMode };
-            if (this.clip == null)
-                this.clip = clip;
         }
 
         public void AddClip(AnimationClip clip) { AddClip(clip, clip.name); }
@@ -53,8 +50,6 @@ namespace UnityEngine
         public bool isPlaying { get { return states.Values.Any(s => s.enabled); } }
 
         public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
-
-        public bool Play() { return clip != null && Play(clip.name); }
 
         public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
 
@@ -124,7 +119,6 @@ namespace UnityEngine
             a.wrapMode = wrapMode;
             foreach (AnimationState s in states.Values)
                 a.states[s.name] = new AnimationState { name = s.name, clip = s.clip, wrapMode = s.wrapMode, layer = s.layer, speed = s.speed };
-            a.clip = clip;
         }
     }
 
@@ -167,7 +161,6 @@ namespace UnityEngine
         {
             base.CopyTo(clone);
             AudioSource a = (AudioSource)clone;
-            a.clip = clip;
             a.volume = volume;
         }
     }

@@ -39,12 +39,6 @@ namespace UnityEngine
                 EngineHost.ScheduleDestroy(obj, t);
         }
 
-        public static Object Instantiate(Object original)
-        {
-            Transform t = TransformOf(original);
-            return Instantiate(original, t.position, t.rotation);
-        }
-
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
@@ -52,11 +46,6 @@ namespace UnityEngine
             if (original is GameObject)
                 return clone;
             return clone.components[source.components.IndexOf((Component)original)];
-        }
-
-        static Transform TransformOf(Object o)
-        {
-            return o is GameObject go ? go.transform : ((Component)o).transform;
         }
 
         internal static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
