@@ -103,7 +103,7 @@ namespace UnityEngine
             return new GameObject(name) { prefab = true };
         }
 
-        /// <summary>Runs frames for at least the given time of unscaled frames.</summary>
+        /// <summary>Runs the frames of the given unscaled time.</summary>
         public static void Run(float seconds)
         {
             for (float t = 0; t < seconds - 1e-4f; t += FrameTime)
