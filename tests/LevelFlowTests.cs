@@ -202,6 +202,28 @@ public class LevelFlowTests : SceneTest
     }
 
     [Fact]
+    public void AFailedLevelShowsTheFailDialogAndTheLastWaveClearedTheClearDialogWhoseNextLoadsOn()
+    {
+        StartLevel(4);
+        game.levelfailfunc();
+        EngineHost.Step();
+        Assert.True(game.levelFailDialog.activeSelf);
+        Assert.False(game.levelClearDialog.activeSelf);
+
+        StartLevel(4);
+        EnemyWaypointsActivation waves = new GameObject("Waves").AddComponent<EnemyWaypointsActivation>();
+        waves.EnemyCollection = new[] { new GameObject("Wave0"), new GameObject("Wave1"), new GameObject("Wave2"), new GameObject("Wave3") };
+        waves.EnemyCollectionActive = 3;
+        EngineHost.Step(3);
+        Assert.True(game.levelClearDialog.activeSelf);
+        Assert.False(game.levelFailDialog.activeSelf);
+        game.next();
+        Assert.False(game.levelClearDialog.activeSelf);
+        EngineHost.Step();
+        Assert.Equal(5, Application.loadedLevel);
+    }
+
+    [Fact]
     public void HoverControlEnlargesTheTouchedButton()
     {
         StartLevel(2);

@@ -143,6 +143,18 @@ public class GameController : MonoBehaviour
 		else if(Application.loadedLevel != 4)
 		zoombtn.SetActive(false);
 	}
+	
+	/// <summary>
+	/// Shows the level's end: a failed level or the player's death shows the fail dialog, a
+	/// completed mission the clear dialog. next, restart and menu hide them and clear the flags.
+	/// </summary>
+	public virtual void Update()
+	{
+		if(levelFailed || onDeath)
+		levelFailDialog.SetActive(true);
+		if(missionComplete)
+		levelClearDialog.SetActive(true);
+	}
 	       
 	/// <summary>
 	/// When mounted, the capsule centre is raised to y 1.59 and weapon switching is hidden.
