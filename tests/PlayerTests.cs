@@ -54,25 +54,32 @@ public class PlayerTests : SceneTest
     FireButton fireButton;
     BoxCollider target;
 
+    /// <summary>Scene 2 with the level's controller, the camera, a target and the fire button; restart rebuilds it.</summary>
     void BuildShot(string targetTag)
     {
-        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-        target = new GameObject("Target") { tag = targetTag }.AddComponent<BoxCollider>();
-        target.size = new Vector3(2, 2, 2);
-        target.transform.position = new Vector3(0, 0, 20);
-        archer = Animated("ArcherPlayer", "shoot", "swordAttackAnim");
-        GameObject arrow = EngineHost.Prefab("Arrow");
-        arrow.AddComponent<firearrows.ArrowLogic>();
-        GameObject killCam = EngineHost.Prefab("KillCam");
-        killCam.AddComponent<camSet>();
-        GameObject button = new GameObject("_FireButton");
-        button.AddComponent<GUITexture>().pixelInset = new Rect(1100, 50, 100, 100);
-        button.AddComponent<AudioSource>();
-        fireButton = button.AddComponent<FireButton>();
-        fireButton.arrowPrefab = arrow;
-        fireButton.killCamPrefab = killCam;
-        EngineHost.Wire(fireButton);
-        fireButton.bowPoint.position = new Vector3(0, 0, 0.5f);
+        EngineHost.RegisterScene(2, () =>
+        {
+            new GameObject("Ads").AddComponent<AdsManager>();
+            game = Make<GameController>("GameController");
+            new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+            target = new GameObject("Target") { tag = targetTag }.AddComponent<BoxCollider>();
+            target.size = new Vector3(2, 2, 2);
+            target.transform.position = new Vector3(0, 0, 20);
+            archer = Animated("ArcherPlayer", "shoot", "swordAttackAnim");
+            GameObject arrow = EngineHost.Prefab("Arrow");
+            arrow.AddComponent<firearrows.ArrowLogic>();
+            GameObject killCam = EngineHost.Prefab("KillCam");
+            killCam.AddComponent<camSet>();
+            GameObject button = new GameObject("_FireButton");
+            button.AddComponent<GUITexture>().pixelInset = new Rect(1100, 50, 100, 100);
+            button.AddComponent<AudioSource>();
+            fireButton = button.AddComponent<FireButton>();
+            fireButton.arrowPrefab = arrow;
+            fireButton.killCamPrefab = killCam;
+            EngineHost.Wire(fireButton);
+            fireButton.bowPoint.position = new Vector3(0, 0, 0.5f);
+        });
+        EngineHost.LoadLevel(2);
         EngineHost.Step();
     }
 
@@ -108,6 +115,19 @@ public class PlayerTests : SceneTest
         Assert.True(FireButton.check);
         PressFire();
         Assert.Equal(22, StatsControl.noOfArrows);
+    }
+
+    [Fact]
+    public void RestartDuringTheShotLeavesTheReloadedLevelReadyToShootWithTheAnimalsCalm()
+    {
+        BuildShot("Untagged");
+        PressFire();
+        game.restart();
+        EngineHost.Step(2);
+        Assert.False(FireButton.stagExcited);
+        PressFire();
+        Assert.Equal(23, StatsControl.noOfArrows);
+        Assert.True(ArcherPlays("shoot"));
     }
 
     [Fact]

@@ -23,6 +23,15 @@ public class FireButton : MonoBehaviour
 
 	private bool shooting;
 
+	/// <summary>
+	/// The statics outlive a level load, so a new level starts ready to shoot with no animal startled.
+	/// </summary>
+	public virtual void Start()
+	{
+		check = true;
+		stagExcited = false;
+	}
+
 	public virtual void Update()
 	{
 		GameObject archer = GameObject.Find("ArcherPlayer");
