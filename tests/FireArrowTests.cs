@@ -59,11 +59,13 @@ public class FireArrowTests : SceneTest
     }
 
     [Fact]
-    public void LauncherFiresAtATrackedTargetAndTheArrowLandsOnIt()
+    public void LauncherOnAnEmbedableObjectFiresAtATrackedTargetAndTheArrowLandsOnIt()
     {
         GameObject target = Target("Target", new Vector3(10, 0, 10));
         Target("FarAway", new Vector3(0, 0, 100));
         AutomatedArrowLauncher launcher = Launcher(20);
+        launcher.gameObject.AddComponent<BoxCollider>();
+        launcher.gameObject.AddComponent<ArrowEmbedable>();
         GameObject arrow = FirstArrow();
         Assert.Equal(45, launcher.transform.eulerAngles.y, 1);
         Assert.Contains(launcher.whoosh, AudioSource.playedAtPoint);

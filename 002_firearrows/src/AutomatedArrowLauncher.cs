@@ -241,7 +241,7 @@ namespace firearrows
 
             //tell the projectile who made it
             ArrowLogic projectileLogic = projectile.GetComponent<ArrowLogic>();
-            projectileLogic.SetInstanceIdOfLauncher(GetInstanceID());
+            projectileLogic.SetInstanceIdOfLauncher(gameObject.GetInstanceID());
 
             if (playSound)
             {
