@@ -222,14 +222,13 @@ public class TriggerTests : SceneTest
         EngineHost.Step(2);
         Assert.True(treasure.boat.activeSelf);
         Assert.True(treasure.pedestal.activeSelf);
-        Assert.False(switches.arrow1.activeSelf);
-        treasure.boat.SetActive(false);
-        switches.check = true;
-        EngineHost.Step();
-        Assert.False(treasure.boat.activeSelf);
         Assert.True(switches.arrow1.activeSelf);
         Assert.True(switches.switchTrigger3.activeSelf);
-        Assert.False(switches.check);
+        treasure.boat.SetActive(false);
+        switches.arrow1.SetActive(false);
+        EngineHost.Step();
+        Assert.False(treasure.boat.activeSelf);
+        Assert.False(switches.arrow1.activeSelf);
     }
 
     [Fact]

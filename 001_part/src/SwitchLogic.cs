@@ -8,7 +8,7 @@ public class SwitchLogic : MonoBehaviour {
 	
 	public virtual void Start ()
 	{
-		check=false;
+		check=true;
 	}
 	
 	// Update is called once per frame
