@@ -79,7 +79,12 @@ public class LevelFlowTests : SceneTest
     public void StoreAndWeaponButtonsSwitchToTheStoreCamera()
     {
         StartLevel(2);
+        game.DeathDialogueBox();
+        EngineHost.Step();
+        Assert.True(game.levelFailDialog.activeSelf);
         game.StoreBtnFunc();
+        EngineHost.Step();
+        Assert.False(game.levelFailDialog.activeSelf);
         Assert.True(game.storeGrafix.activeSelf);
         Assert.True(game.storeCam.activeSelf);
         Assert.False(game.playerCam.activeSelf);

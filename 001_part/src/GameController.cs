@@ -238,6 +238,7 @@ public class GameController : MonoBehaviour
 		
         levelFailDialog.SetActive(false);       
         levelFailed = false;
+        onDeath = false;
         Time.timeScale = 0;
 
         tip1.SetActive(false);
