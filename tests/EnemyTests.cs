@@ -440,7 +440,7 @@ public class EnemyTests : SceneTest
         Assert.False(animal.patrolB.enabled);
         Assert.Equal(180, animal.transform.eulerAngles.y, 1);
         EngineHost.Run(1);
-        Assert.True(animal.transform.position.z < -0.5f);
+        Assert.True(animal.transform.position.z < -40);
 
         FireButton.stagExcited = false;
         hunter.transform.position = animal.transform.position + new Vector3(0, 0, 3);

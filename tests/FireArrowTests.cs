@@ -214,6 +214,12 @@ public class FireArrowTests : SceneTest
         Assert.Same(wall.transform, arrow.transform.parent);
         EngineHost.Run(0.5f);
         Assert.True(arrow == null);
+
+        EngineHost.LoadLevel(9);
+        Target("Wall", new Vector3(0, 0, 6));
+        arrow = Fire(new Vector3(0, 0, 6));
+        EngineHost.Run(0.4f);
+        Assert.False(arrow.enabled);
     }
 
     [Fact]

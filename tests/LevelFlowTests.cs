@@ -28,8 +28,10 @@ public class LevelFlowTests : SceneTest
         Time.timeScale = 0.08f;
         AudioListener.volume = 0;
         FireButton.enableHorse = true;
+        GameController.isSnipper = true;
         StartLevel(7);
         Assert.False(GameController.levelFailed);
+        Assert.False(GameController.isSnipper);
         Assert.Equal(1000, GameController.MAX_HEALTH);
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(1, AudioListener.volume);

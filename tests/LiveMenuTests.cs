@@ -219,6 +219,7 @@ public class LiveMenuTests : SceneTest
         EngineHost.Touch(new Vector2(100, 110), TouchPhase.Ended);
         EngineHost.Step();
         Assert.True(Control.DoubleTap);
+        Assert.Equal(1, menu.storyImgCount);
     }
 
     [Fact]

@@ -309,7 +309,7 @@ public class PlayerTests : SceneTest
         FireButton.bowSelected = false;
         FireButton.noWeaponSelected = true;
         control.RunRight();
-        Assert.True(ArcherPlays("runPlayerWithoutWeaponLeftAnim"));
+        Assert.True(ArcherPlays("runPlayerWithoutWeaponRightAnim"));
         FireButton.swordSelected = true;
         archer.animation.Stop();
         control.RunForward();
@@ -481,6 +481,9 @@ public class PlayerTests : SceneTest
         EngineHost.Run(6);
         Assert.Equal(5, camObject.transform.position.y, 1);
         Assert.Equal(-10, camObject.transform.position.z, 1);
+        target.eulerAngles = new Vector3(0, 340, 0);
+        EngineHost.Run(1);
+        Assert.True(camObject.transform.position.x > 0);
         follow.ZoomIn = true;
         EngineHost.Run(3);
         Assert.True(cam.fieldOfView < 57);
@@ -515,6 +518,12 @@ public class PlayerTests : SceneTest
                          new Touch { position = new Vector2(300, 100), deltaPosition = new Vector2(20, 0) });
         EngineHost.Step();
         Assert.Equal(10, Vector3.Distance(camObject.transform.position, target.position), 3);
+
+        GameObject pitched = new GameObject("Pitched");
+        pitched.transform.eulerAngles = new Vector3(340, 0, 0);
+        pitched.AddComponent<SmoothLookAt>().target = target;
+        EngineHost.Step();
+        Assert.Equal(340, pitched.transform.eulerAngles.x, 2);
     }
 
     [Fact]
@@ -721,6 +730,7 @@ public class PlayerTests : SceneTest
         Assert.NotNull(GameObject.Find("bloodPrefab(Clone)"));
         EngineHost.Run(1);
         Assert.True(FireButton.check);
+        Assert.False(GameController.getHit);
         Assert.False(EnemyProjectile.playerHit);
         Assert.True(projectile != null);
         EngineHost.Run(3);

@@ -44,15 +44,16 @@ public class TriggerTests : SceneTest
         Assert.Equal(1, GameController.gemCounter);
         PlayerPrefs.SetString("gem1", "true");
         gems.triggerSceneChange1.SetActive(false);
+        gems.triggerSceneChange2.SetActive(false);
         EngineHost.Step();
         Assert.True(gems.triggerSceneChange1.activeSelf);
+        Assert.True(gems.triggerSceneChange2.activeSelf);
         Assert.False(gems.Gem1.activeSelf);
 
-        GameController.missionComplete = true;
         PlayerPrefs.SetString("gem3", "true");
         PlayerPrefs.SetString("gem4", "true");
         EngineHost.Step();
-        Assert.False(GameController.missionComplete);
+        Assert.True(GameController.missionComplete);
     }
 
     [Fact]
@@ -94,19 +95,21 @@ public class TriggerTests : SceneTest
         GemTrigger4 fourth = Make<GemTrigger4>("Trigger4");
         fourth.gameObject.AddComponent<AudioSource>();
         EngineHost.Step();
+        Assert.False(fourth.pickup.activeSelf);
+        fourth.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        EngineHost.Step();
         Assert.True(fourth.pickup.activeSelf);
         third.pickupFunc3();
         third.triggerSceneChange3.SetActive(false);
         EngineHost.Step();
         Assert.False(third.triggerSceneChange3.activeSelf);
-        GameController.missionComplete = true;
         fourth.pickupFunc4();
         Assert.Contains(fourth.pickBeep, fourth.audio.played);
         EngineHost.Step();
         Assert.True(third.triggerSceneChange3.activeSelf);
         Assert.True(fourth.triggerSceneChange3.activeSelf);
         Assert.Equal(4, GameController.gemCounter);
-        Assert.False(GameController.missionComplete);
+        Assert.True(GameController.missionComplete);
     }
 
     [Fact]

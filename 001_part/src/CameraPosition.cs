@@ -95,6 +95,7 @@ public class CameraPosition : MonoBehaviour
 		if(hitDistBack < 2.5f || hitDistRight < 2.5f || hitDistLeft < 2.5f  ) {
 			allowToCheckBacking = false;
 			cameraPosSet = false;
+			CancelInvoke ("allowToCheckBackingTrue");
 			Invoke ("allowToCheckBackingTrue",5);
 			// Steps 0.05 per frame toward the target, stopping once local z passes about -0.571.
 			if (transform.localPosition.z < -0.5711418f) {

@@ -67,8 +67,8 @@ public class Control : MonoBehaviour
 				Touch t = array [_count];
 				TouchPhase phase = t.phase;
 				if (phase == TouchPhase.Ended) {
-					// swipeType is not reset on Ended, so each later release repeats the last
-					// horizontal swipe until a new swipe replaces it.
+					// A release turns the page of the swipe before it once; swipeType is then
+					// cleared so a later tap pages nothing.
 					if (swipeType.x == 1) {
 						livemenu.previous ();
 					} else if (swipeType.x == -1) {
@@ -77,6 +77,7 @@ public class Control : MonoBehaviour
 						
 						livemenu.next ();
 					}
+					swipeType = Vector2.zero;
 					// Two releases before TouchReset runs, 0.3 s after the latest one, set
 					// DoubleTap. This class only ever sets it to true.
 					count++;

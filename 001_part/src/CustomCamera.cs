@@ -77,7 +77,7 @@ public class CustomCamera : MonoBehaviour
 		var currentRotationAngle = transform.eulerAngles.y;
 		var currentHeight = transform.position.y;
 		// Damp the rotation around the y-axis
-		currentRotationAngle = Mathf.Lerp (currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+		currentRotationAngle = Mathf.LerpAngle (currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
 
 		// Damp the height
 		currentHeight = Mathf.Lerp (currentHeight, wantedHeight, heightDamping * Time.deltaTime);

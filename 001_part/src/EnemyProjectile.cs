@@ -135,7 +135,7 @@ public class EnemyProjectile : MonoBehaviour
     {
         if (Application.loadedLevel != 4)
             FireButton.isStringSound = true;
-        GameController.getHit = true;
+        GameController.getHit = false;
         FireButton.general = false;
         FireButton.check = true;
         playerHit = false;

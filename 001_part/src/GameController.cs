@@ -125,6 +125,7 @@ public class GameController : MonoBehaviour
 		timerStyle.normal.textColor = Color.white; 		
 	
 		playerDeath = false;
+		isSnipper = false;
 		missionComplete = false;
 		joystick.enabled = true;
 		touchpad.SetActive (true);
@@ -557,6 +558,8 @@ public class GameController : MonoBehaviour
 		pauseDialog.SetActive(false);
 		pausebtn.SetActive(true);
 		storebtn.SetActive(true);
+		// Zoom belongs to the bow alone, matching weaponChange.
+		if(FireButton.bowSelected)
 		zoombtn.SetActive(true);
 		// On horseback the weapon button stays hidden, matching colliderSet.
 		if(!FireButton.enableHorse)

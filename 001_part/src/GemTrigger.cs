@@ -26,23 +26,25 @@ public class GemTrigger : MonoBehaviour
 	public virtual void Update ()
 	{
 
-		// The chain is exclusive, so each frame acts only on the lowest-numbered saved gem. Gem 3
-		// has no scene trigger.
+		// Each saved gem is hidden and its scene trigger shown. Gem 3 has no scene trigger.
 		if (PlayerPrefs.GetString ("gem1") == "true") {
 			Gem1.SetActive (false);
 			triggerSceneChange1.SetActive (true);
-		} else if (PlayerPrefs.GetString ("gem2") == "true") {
+		}
+		if (PlayerPrefs.GetString ("gem2") == "true") {
 			Gem2.SetActive (false);
 			triggerSceneChange2.SetActive (true);
-		} else if (PlayerPrefs.GetString ("gem3") == "true") {
+		}
+		if (PlayerPrefs.GetString ("gem3") == "true") {
 			Gem3.SetActive (false);
-		} else if (PlayerPrefs.GetString ("gem4") == "true") {
+		}
+		if (PlayerPrefs.GetString ("gem4") == "true") {
 			Gem4.SetActive (false);
 			triggerSceneChange3.SetActive (true);
 		}
 		// Flags are compared with lowercase "true", matching what pickupFunc writes.
 		if (PlayerPrefs.GetString ("gem1") == "true" && PlayerPrefs.GetString ("gem2") == "true" && PlayerPrefs.GetString ("gem3") == "true" && PlayerPrefs.GetString ("gem4") == "true") {
-			GameController.missionComplete = false;
+			GameController.missionComplete = true;
 
 		}
 

@@ -282,7 +282,7 @@ public class PlayerRelativeControl : UnityEngine.MonoBehaviour {
         if (FireButton.bowSelected) {
             if (!UnityEngine.GameObject.Find("ArcherPlayer").animation.IsPlaying("shoot") && !UnityEngine.GameObject.Find("ArcherPlayer").animation.IsPlaying("die1")) {
             }
-        } else if (FireButton.noWeaponSelected) UnityEngine.GameObject.Find("ArcherPlayer").animation.Play(runPlayerWithoutWeaponLeftAnim.name, UnityEngine.PlayMode.StopSameLayer);
+        } else if (FireButton.noWeaponSelected) UnityEngine.GameObject.Find("ArcherPlayer").animation.Play(runPlayerWithoutWeaponRightAnim.name, UnityEngine.PlayMode.StopSameLayer);
     }
     public virtual void RunRightWithHorse() {
         if (!UnityEngine.GameObject.Find("ArcherPlayer").animation.IsPlaying("IdleHorseBowShoot")) {

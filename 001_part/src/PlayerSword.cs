@@ -36,7 +36,9 @@ public class PlayerSword : MonoBehaviour
 				AudioSource.PlayClipAtPoint(ArcherDeathSound, other.gameObject.transform.position, 10f);
 			}
 			bloodEffectStag = (GameObject)Instantiate(prefebBlood, other.gameObject.transform.position + new Vector3(0f, 1f, 0f), other.gameObject.transform.rotation);
+			Destroy(bloodEffectStag, 3f);
 			bloodEffectStag = (GameObject)Instantiate(prefebBlood, other.gameObject.transform.position + new Vector3(0f, 1f, 0f), other.gameObject.transform.rotation);
+			Destroy(bloodEffectStag, 3f);
 			bloodEffectStag = (GameObject)Instantiate(prefebBlood, other.gameObject.transform.position + new Vector3(0f, 1f, 0f), other.gameObject.transform.rotation);
 			Destroy(bloodEffectStag, 3f);
 			((CapsuleCollider)other.gameObject.GetComponent(typeof(CapsuleCollider))).enabled = false;

@@ -131,9 +131,9 @@ public class SmoothLookAt : MonoBehaviour
 	
 	public static float ClampAngle (float angle, float min, float max) {
 		if (angle < -180)
-			angle += 180;
+			angle += 360;
 		if (angle > 180)
-			angle -= 180;
+			angle -= 360;
 		return Mathf.Clamp(angle, min, max);
 	}
 	

@@ -19,7 +19,7 @@ public class GemTrigger3 : MonoBehaviour
             triggerSceneChange3.SetActive(true);
 
         if (PlayerPrefs.GetString("gem1") == "true" && PlayerPrefs.GetString("gem2") == "true" && PlayerPrefs.GetString("gem3") == "true" && PlayerPrefs.GetString("gem4") == "true")
-            GameController.missionComplete = false;
+            GameController.missionComplete = true;
     }
 
     public virtual void OnTriggerEnter(Collider other)

@@ -9,7 +9,7 @@ public class GemTrigger4 : MonoBehaviour
     public AudioClip pickBeep;
     public GameObject triggerSceneChange3;
 
-    public virtual void Start() => pickup.SetActive(true);
+    public virtual void Start() => pickup.SetActive(false);
 
     public virtual void Update()
     {
@@ -20,7 +20,13 @@ public class GemTrigger4 : MonoBehaviour
             triggerSceneChange3.SetActive(true);
 
         if (PlayerPrefs.GetString("gem1") == "true" && PlayerPrefs.GetString("gem2") == "true" && PlayerPrefs.GetString("gem3") == "true" && PlayerPrefs.GetString("gem4") == "true")
-            GameController.missionComplete = false;
+            GameController.missionComplete = true;
+    }
+
+    public virtual void OnTriggerEnter(Collider other)
+    {
+        if ((other.gameObject).name == "Player" && Gem4.activeSelf)
+            pickup.SetActive(true);
     }
 
     public virtual void pickupFunc4()

@@ -63,7 +63,7 @@ public class moveaway : MonoBehaviour
         moveDirection *= runSpeed;
 
 
-        controller.SimpleMove(moveDirection * Time.deltaTime);
+        controller.SimpleMove(moveDirection);
 
         animation.Stop("idle1");
         animation.Stop("walk");

@@ -254,7 +254,7 @@ namespace firearrows
                 }
                 else
                 {
-                    collision.gameObject.transform.root.GetComponent<ArrowLogic>().enabled = false;
+                    GetComponent<ArrowLogic>().enabled = false;
                 }
             }
             }

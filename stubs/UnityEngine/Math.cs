@@ -369,6 +369,13 @@ namespace UnityEngine
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
         public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0, length); }
 
+        /// <summary>Lerp between two angles in degrees, the short way round.</summary>
+        public static float LerpAngle(float a, float b, float t)
+        {
+            float delta = Repeat(b - a, 360);
+            return a + (delta > 180 ? delta - 360 : delta) * Clamp01(t);
+        }
+
         public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
         {
             return SmoothDamp(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
