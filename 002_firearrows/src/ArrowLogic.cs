@@ -254,7 +254,7 @@ namespace firearrows
                 }
                 else
                 {
-                    GetComponent<ArrowLogic>().enabled = false;
+                    enabled = false;
                 }
             }
             }
