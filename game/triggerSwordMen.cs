@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 public class triggerSwordMen : MonoBehaviour
 {
@@ -14,7 +13,7 @@ public class triggerSwordMen : MonoBehaviour
 
 	public virtual void Update()
 	{
-        print(RuntimeServices.op_Addition("missionComplete is ......", GameController.missionComplete));
+        print("missionComplete is ......" + GameController.missionComplete);
     }
 
 	public virtual void OnTriggerEnter(Collider other)
