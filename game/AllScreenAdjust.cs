@@ -22,7 +22,7 @@ public class AllScreenAdjust : MonoBehaviour
 		/// </summary>
 		public void callit ()
 		{
-				SpriteRenderer theSpriteRenderer = (SpriteRenderer)GetComponent (typeof(SpriteRenderer));
+				SpriteRenderer theSpriteRenderer = GetComponent<SpriteRenderer>();
 				if (theSpriteRenderer == null)
 						return;
 				// Start from unit scale; z stays 1, while x and y are overwritten below.

@@ -78,7 +78,7 @@ public class EnemyNormal10 : MonoBehaviour
 		{
 			// isTrigger is static and shared by every enemy of this type.
 			isTrigger = true;
-			((PatrolToplayer)gameObject.GetComponent(typeof(PatrolToplayer))).enabled = false;
+			gameObject.GetComponent<PatrolToplayer>().enabled = false;
 			if (isSwing)
 			{
 				if (!gameObject.animation.IsPlaying("ARCH_Dying"))
@@ -96,12 +96,12 @@ public class EnemyNormal10 : MonoBehaviour
 			// resumes.
 			if (Application.loadedLevel == 5 && !(dist > distCheck))
 			{
-				((PatrolToplayer)gameObject.GetComponent(typeof(PatrolToplayer))).enabled = true;
+				gameObject.GetComponent<PatrolToplayer>().enabled = true;
 				gameObject.animation.Blend("runWeapon", 0.3f, 0.3f);
 			}
 			else if (Application.loadedLevel != 5)
 			{
-				((PatrolToplayer)gameObject.GetComponent(typeof(PatrolToplayer))).enabled = true;
+				gameObject.GetComponent<PatrolToplayer>().enabled = true;
 				gameObject.animation.Blend("runWeapon", 0.3f, 0.3f);
 			}
 		}

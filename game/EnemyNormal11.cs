@@ -44,7 +44,7 @@ public class EnemyNormal11 : MonoBehaviour
 		if (dist < 2f)
 		{
 			isTrigger = true;
-			((PatrolToplayer)gameObject.GetComponent(typeof(PatrolToplayer))).enabled = false;
+			gameObject.GetComponent<PatrolToplayer>().enabled = false;
 			if (isSwing)
 			{
 				if (!gameObject.animation.IsPlaying("ARCH_Dying"))
@@ -56,7 +56,7 @@ public class EnemyNormal11 : MonoBehaviour
 		}
 		else if (!gameObject.animation.IsPlaying("ARCH_Dying") && Application.loadedLevel == 3 && !(dist > 18f))
 		{
-			((PatrolToplayer)gameObject.GetComponent(typeof(PatrolToplayer))).enabled = true;
+			gameObject.GetComponent<PatrolToplayer>().enabled = true;
 			// The run clip plays at 1.3x speed while chasing.
 			gameObject.animation["ARCH_Run"].speed = 1.3f;
 			gameObject.animation.Blend("ARCH_Run", 0.3f, 0.3f);

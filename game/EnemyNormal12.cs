@@ -54,7 +54,7 @@ public class EnemyNormal12 : MonoBehaviour
 		if (dist < 2f)
 		{
 			isTrigger = true;
-			((PatrolToplayer)gameObject.GetComponent(typeof(PatrolToplayer))).enabled = false;
+			gameObject.GetComponent<PatrolToplayer>().enabled = false;
 			if (isSwing)
 			{
 				if (!gameObject.animation.IsPlaying("ARCH_Dying"))
@@ -66,7 +66,7 @@ public class EnemyNormal12 : MonoBehaviour
 		}
 		else if (!gameObject.animation.IsPlaying("ARCH_Dying") && !(dist > dist1))
 		{
-			((PatrolToplayer)gameObject.GetComponent(typeof(PatrolToplayer))).enabled = true;
+			gameObject.GetComponent<PatrolToplayer>().enabled = true;
 			gameObject.animation["run_normal"].speed = 1.3f;
 			gameObject.animation.Blend("run_normal", 0.3f, 0.3f);
 		}

@@ -96,7 +96,7 @@ public class EnemyProjectile : MonoBehaviour
         if (other.gameObject.name == "Third Person Control" || other.gameObject.name == "ArcherPlayer" || other.gameObject.name == "Player")
         {
                 gameObject.collider.enabled = false;
-                ((FireButton)GameObject.Find("_FireButton").GetComponent(typeof(FireButton))).zoomin();
+                GameObject.Find("_FireButton").GetComponent<FireButton>().zoomin();
                 if (GameController.MAX_HEALTH > 0 && PlayerPrefs.GetString("MusicOn") == "True")
             {
                 audio.PlayOneShot(arrowHitPlayer, 0.5f);

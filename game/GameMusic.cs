@@ -22,10 +22,10 @@ public class GameMusic : MonoBehaviour
 	{
 		// Any value other than exactly "True", case included, turns the GameMusic source off.
 		if (PlayerPrefs.GetString ("SoundOn") == "True") {
-			(GameObject.Find ("GameMusic").GetComponent (typeof(AudioSource)) as AudioSource).enabled = true;
+			GameObject.Find ("GameMusic").GetComponent<AudioSource>().enabled = true;
 
 		} else {
-			(GameObject.Find ("GameMusic").GetComponent (typeof(AudioSource)) as AudioSource).enabled = false;
+			GameObject.Find ("GameMusic").GetComponent<AudioSource>().enabled = false;
 
 		}
 

@@ -426,7 +426,7 @@ public class MainMenu : MonoBehaviour
 				// Level one has no unlock key and is always selectable. Levels one to five load
 				// scene 1, levels six and seven load scene 3, and practice loads scene 2.
 				if (GUI.Button (rectOne, string.Empty, mySkin.customStyles [19])) {
-					((AudioSource)GameObject.Find ("GameMusic").GetComponent (typeof(AudioSource))).audio.volume = 0.25f;
+					GameObject.Find ("GameMusic").GetComponent<AudioSource>().audio.volume = 0.25f;
 					if (PlayerPrefs.GetString ("MusicOn") == "True")
 						audio.PlayOneShot (buttonClick, 2.0f);
 					StartCoroutine (Load ());

@@ -156,8 +156,8 @@ public class PlayerRelativeControl : UnityEngine.MonoBehaviour {
         startFireSound = true;
         // ClampForever holds the last death frame instead of looping or snapping back.
         deathAnim.wrapMode = UnityEngine.WrapMode.ClampForever;
-        thisTransform = (UnityEngine.Transform)GetComponent(typeof(UnityEngine.Transform));
-        character = (UnityEngine.CharacterController)GetComponent(typeof(UnityEngine.CharacterController));
+        thisTransform = GetComponent<UnityEngine.Transform>();
+        character = GetComponent<UnityEngine.CharacterController>();
         UnityEngine.GameObject obj = UnityEngine.GameObject.Find("PlayerSpawn");
         // Without a PlayerSpawn object the player keeps its scene position.
         if (obj) thisTransform.position = obj.transform.position;
@@ -211,7 +211,7 @@ public class PlayerRelativeControl : UnityEngine.MonoBehaviour {
     /// <summary>
     /// Hides only the saddle renderer. The horse object stays active.
     /// </summary>
-    public virtual void HorseDelayDisappear() => ((UnityEngine.Component)horse.transform.Find("horseSaddl")).renderer.enabled = false;
+    public virtual void HorseDelayDisappear() => horse.transform.Find("horseSaddl").renderer.enabled = false;
     public virtual void idlesetfunc() {
         idleset = false;
         FireButton.ShootAnim = true;
@@ -367,7 +367,7 @@ public class PlayerRelativeControl : UnityEngine.MonoBehaviour {
         myTimer = 3;
     }
     public virtual void PlayIdleAndHideHorse() {
-        ((UnityEngine.Component)horse.transform.Find("horseSaddl")).renderer.enabled = false;
+        horse.transform.Find("horseSaddl").renderer.enabled = false;
         UnityEngine.GameObject.Find("ArcherPlayer").animation.CrossFade(idlePlayerAnim.name, 0.2f, UnityEngine.PlayMode.StopSameLayer);
     }
     /// <summary>

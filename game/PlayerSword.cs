@@ -41,7 +41,7 @@ public class PlayerSword : MonoBehaviour
 			Destroy(bloodEffectStag, 3f);
 			bloodEffectStag = (GameObject)Instantiate(prefebBlood, other.gameObject.transform.position + new Vector3(0f, 1f, 0f), other.gameObject.transform.rotation);
 			Destroy(bloodEffectStag, 3f);
-			((CapsuleCollider)other.gameObject.GetComponent(typeof(CapsuleCollider))).enabled = false;
+			other.gameObject.GetComponent<CapsuleCollider>().enabled = false;
 			// FreezePositionY replaces any earlier constraints on the enemy's rigidbody.
 			other.rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
 			// Layer 104 places the death clip above lower-layer clips. ClampForever holds its last
@@ -74,8 +74,8 @@ public class PlayerSword : MonoBehaviour
 			if (lastFight.SpiderHealth <= 0)
 			{
 				other.gameObject.rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
-				((CapsuleCollider)other.gameObject.GetComponent(typeof(CapsuleCollider))).enabled = false;
-				((ArcherEnemyAI)other.gameObject.GetComponent(typeof(ArcherEnemyAI))).enabled = false;
+				other.gameObject.GetComponent<CapsuleCollider>().enabled = false;
+				other.gameObject.GetComponent<ArcherEnemyAI>().enabled = false;
 				other.gameObject.animation["deathAggressive"].layer = 104;
 				other.gameObject.animation["deathAggressive"].speed = 0.7f;
 				other.gameObject.animation.CrossFade("deathAggressive", 0.2f, PlayMode.StopAll);

@@ -50,9 +50,9 @@ public class SmoothLookAttt : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		// The bool cast uses Unity's null check, so nothing turns until a point is chosen or after
+		// The test uses Unity's null check, so nothing turns until a point is chosen or after
 		// the target is destroyed.
-		if ((bool)target)
+		if (target)
 		{
 			if (smooth)
 			{
@@ -74,7 +74,7 @@ public class SmoothLookAttt : MonoBehaviour
 		isPoint2 = false;
 		isPoint3 = false;
 		isPoint4 = false;
-		if ((bool)rigidbody)
+		if (rigidbody)
 		{
 			rigidbody.freezeRotation = true;
 		}
@@ -91,7 +91,7 @@ public class SmoothLookAttt : MonoBehaviour
 
 	public virtual void Deactive()
 	{
-		((SmoothLookAttt)gameObject.GetComponent(typeof(SmoothLookAttt))).enabled = false;
+		gameObject.GetComponent<SmoothLookAttt>().enabled = false;
 	}
 
 	public virtual void Update()

@@ -80,7 +80,7 @@ public class SmoothLookAttt1 : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		if ((bool)target)
+		if (target)
 		{
 			if (smooth)
 			{
@@ -110,7 +110,7 @@ public class SmoothLookAttt1 : MonoBehaviour
 		isPoint8 = false;
 		isPoint9 = false;
 		isPoint10 = false;
-		if ((bool)rigidbody)
+		if (rigidbody)
 		{
 			rigidbody.freezeRotation = true;
 		}
@@ -127,7 +127,7 @@ public class SmoothLookAttt1 : MonoBehaviour
 
 	public virtual void Deactive()
 	{
-		((SmoothLookAttt1)gameObject.GetComponent(typeof(SmoothLookAttt1))).enabled = false;
+		gameObject.GetComponent<SmoothLookAttt1>().enabled = false;
 	}
 
 	public virtual void Update()

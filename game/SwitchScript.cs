@@ -26,8 +26,8 @@ public class SwitchScript : MonoBehaviour
 	{
 
 		if (ArcherEnemy != null) {
-			((PatrolToplayer)ArcherEnemy.GetComponent (typeof(PatrolToplayer))).enabled = false;
-			((ArcherEnemyAI)ArcherEnemy.GetComponent (typeof(ArcherEnemyAI))).enabled = true;
+			ArcherEnemy.GetComponent<PatrolToplayer>().enabled = false;
+			ArcherEnemy.GetComponent<ArcherEnemyAI>().enabled = true;
 			Invoke ("ReverseScriptSwitch", 8.0f);
 		}
 	}
@@ -37,8 +37,8 @@ public class SwitchScript : MonoBehaviour
 
 		if (ArcherEnemy != null) {
 			ArcherEnemy.animation.CrossFade ("ARCH_Run", 0.2f, PlayMode.StopAll);
-			((ArcherEnemyAI)ArcherEnemy.GetComponent (typeof(ArcherEnemyAI))).enabled = false;
-			((PatrolToplayer)ArcherEnemy.GetComponent (typeof(PatrolToplayer))).enabled = true;
+			ArcherEnemy.GetComponent<ArcherEnemyAI>().enabled = false;
+			ArcherEnemy.GetComponent<PatrolToplayer>().enabled = true;
 			Invoke ("ScriptSwitch", 4.0f);
 		}
 	}

@@ -11,7 +11,7 @@ public class joy : MonoBehaviour
 	
 		// Places the texture 35% across and 5% up, 70% wide and full height. pixelInset returns a
 		// copy, so each field is written back.
-		gui2 = (GUITexture)GetComponent(typeof(GUITexture));		
+		gui2 = GetComponent<GUITexture>();		
 		Rect inset = gui2.pixelInset;
 		inset.x = Screen.width*0.35f;
 		gui2.pixelInset = inset;

@@ -21,13 +21,13 @@ public class triggerTemple2 : MonoBehaviour
 	{
 		if ((other.gameObject.name == "EnemyArcher1") || (other.gameObject.name == "EnemyArcher3"))
 		{
-			((PatrolToplayer)Archer1.GetComponent(typeof(PatrolToplayer))).enabled = false;
-			((ArcherEnemyAI)Archer1.GetComponent(typeof(ArcherEnemyAI))).enabled = true;
+			Archer1.GetComponent<PatrolToplayer>().enabled = false;
+			Archer1.GetComponent<ArcherEnemyAI>().enabled = true;
 		}
 		if ((other.gameObject.name == "EnemyArcher2") || (other.gameObject.name == "EnemyArcher4"))
 		{
-			((PatrolToplayer)Archer2.GetComponent(typeof(PatrolToplayer))).enabled = false;
-			((ArcherEnemyAI)Archer2.GetComponent(typeof(ArcherEnemyAI))).enabled = true;
+			Archer2.GetComponent<PatrolToplayer>().enabled = false;
+			Archer2.GetComponent<ArcherEnemyAI>().enabled = true;
 		}
 	}
 

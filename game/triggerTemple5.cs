@@ -24,12 +24,12 @@ public class triggerTemple5 : MonoBehaviour
 			if (Archer1 != null)
 			{
 				Archer1.SetActive(true);
-				((ArcherEnemyAI)Archer1.GetComponent(typeof(ArcherEnemyAI))).enabled = true;
+				Archer1.GetComponent<ArcherEnemyAI>().enabled = true;
 			}
 			if (Archer2 != null)
 			{
 				Archer2.SetActive(true);
-				((ArcherEnemyAI)Archer2.GetComponent(typeof(ArcherEnemyAI))).enabled = true;
+				Archer2.GetComponent<ArcherEnemyAI>().enabled = true;
 			}
 		}
 	}

@@ -82,9 +82,9 @@ namespace firearrows
         {
             if (isTriger)
             {
-                ((ParticleEmitter)transform.FindChild("Flame/InnerCore").GetComponent<ParticleEmitter>()).maxSize += 0.01f;
-                ((ParticleEmitter)transform.FindChild("Flame/OuterCore").GetComponent<ParticleEmitter>()).maxSize += 0.01f;
-                ((ParticleEmitter)transform.FindChild("Flame/Smoke").GetComponent<ParticleEmitter>()).maxSize += 0.01f;
+                transform.FindChild("Flame/InnerCore").GetComponent<ParticleEmitter>().maxSize += 0.01f;
+                transform.FindChild("Flame/OuterCore").GetComponent<ParticleEmitter>().maxSize += 0.01f;
+                transform.FindChild("Flame/Smoke").GetComponent<ParticleEmitter>().maxSize += 0.01f;
             }
 
             if (moving)
@@ -260,9 +260,9 @@ namespace firearrows
             }
             else
             {
-                ((ParticleEmitter)transform.FindChild("Flame/InnerCore").GetComponent<ParticleEmitter>()).worldVelocity = new Vector3(0, 1.75f, 0);
-                ((ParticleEmitter)transform.FindChild("Flame/OuterCore").GetComponent<ParticleEmitter>()).worldVelocity = new Vector3(0, 1f, 0);
-                ((ParticleEmitter)transform.FindChild("Flame/Smoke").GetComponent<ParticleEmitter>()).worldVelocity = new Vector3(0, 1, 0);
+                transform.FindChild("Flame/InnerCore").GetComponent<ParticleEmitter>().worldVelocity = new Vector3(0, 1.75f, 0);
+                transform.FindChild("Flame/OuterCore").GetComponent<ParticleEmitter>().worldVelocity = new Vector3(0, 1f, 0);
+                transform.FindChild("Flame/Smoke").GetComponent<ParticleEmitter>().worldVelocity = new Vector3(0, 1, 0);
 
                 Destroy(gameObject, 5f);
             }
