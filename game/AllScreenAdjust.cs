@@ -37,14 +37,9 @@ public class AllScreenAdjust : MonoBehaviour
 				float worldScreenWidth = worldScreenHeight / Screen.height * Screen.width;
 		
 				// The +0.01 and +0.14 stretch the sprite slightly past the screen edges.
-				float width1 = worldScreenWidth / width + 0.01f;
 				Vector3 v = transform.localScale;
-				v.x = width1;
-				transform.localScale = v;
-				float height1 = worldScreenHeight / height + 0.14f;
-		
-				v = transform.localScale;
-				v.y = height1;
+				v.x = worldScreenWidth / width + 0.01f;
+				v.y = worldScreenHeight / height + 0.14f;
 				transform.localScale = v;
 		}
 }

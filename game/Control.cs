@@ -60,11 +60,7 @@ public class Control : MonoBehaviour
 	{
 		
 		if (Input.touchCount > 0) {
-			int _count = 0;
-			Touch[] array = Input.touches;
-			for (; _count < array.Length; ++_count) {
-				
-				Touch t = array [_count];
+			foreach (Touch t in Input.touches) {
 				TouchPhase phase = t.phase;
 				if (phase == TouchPhase.Ended) {
 					// A release turns the page of the swipe before it once; swipeType is then

@@ -43,7 +43,7 @@ public class PatrolToplayer : MonoBehaviour
 		PlayRandomWalkAnimation();
 		patrolPointIndex = 0;
 		patrolBehaviorState1 = PatrolBehaviorState1.MovingToNextPatrolPoint;
-		timeToWaitBeforeNextMove = (-1f);
+		timeToWaitBeforeNextMove = -1f;
 	}
 
 	public virtual void PlayRandomWalkAnimation()

@@ -349,13 +349,6 @@ public class PlayerRelativeControl : UnityEngine.MonoBehaviour {
             fraction = (int)(myTimer * 100 % 100);
         }
         textTime = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, fraction);
-        float u = transform.position.x;
-        float v = transform.position.y;
-        UnityEngine.Vector3 locpos;
-        UnityEngine.Vector3 n = transform.position;
-        locpos = new UnityEngine.Vector3(u, v, n.z);
-        if (moving) {
-        }
     }
     /// <summary>
     /// Restores the same values Start sets.

@@ -17,19 +17,10 @@ public class SpecificPosition : MonoBehaviour
 		/// </summary>
 		public void Update ()
 		{
-				float newX = 0.25f;
 				Vector3 position = gameObject.transform.localPosition;
-				position.x = newX;
-				gameObject.transform.localPosition = position;
-		
-				float newY = -0.08220129f;
-				position = gameObject.transform.localPosition;
-				position.y = newY;
-				gameObject.transform.localPosition = position;
-		
-				float newZ = -0.65f;
-				position = gameObject.transform.localPosition;
-				position.z = newZ;
+				position.x = 0.25f;
+				position.y = -0.08220129f;
+				position.z = -0.65f;
 				gameObject.transform.localPosition = position;
 		}
 }

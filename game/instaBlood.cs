@@ -17,9 +17,7 @@ public class instaBlood : MonoBehaviour {
 		if(GameObject.Find("ArcherPlayer").animation["hit1"].normalizedTime > 0.02f && GameObject.Find("ArcherPlayer").animation["hit1"].normalizedTime < 0.06f  || 
 		GameObject.Find("ArcherPlayer").animation["die1"].normalizedTime > 0.02f && GameObject.Find("ArcherPlayer").animation["die1"].normalizedTime < 0.06f)
 		{
-			GameObject blood = null;
-	        
-			blood = (GameObject)Instantiate(bloodPrefab, transform.position, transform.rotation);
+			GameObject blood = (GameObject)Instantiate(bloodPrefab, transform.position, transform.rotation);
 	     
 			// Each copy is removed after one second.
 			Destroy(blood, 1);
