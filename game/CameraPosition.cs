@@ -127,8 +127,8 @@ if (GameObject.Find ("ArcherPlayer") && shop.MAX_HEALTH > 0) {
 				} else {
 
 					Vector3 archerPos = transform.localPosition;
-					archerPos.x = 0.8248644f;
-					archerPos.y = 0.703126f;
+					archerPos.x = cameraArcherPosition.x;
+					archerPos.y = cameraArcherPosition.y;
 					transform.localPosition = archerPos;
 				}
 			} else if (!GameController.isSnipper && FireButton.enableHorse) {

@@ -72,7 +72,7 @@ namespace firearrows
             dir += transform.up * Mathf.Sin(angle); //up part
             velocity = dir * force; //total force is up and forward
 
-            gravity = Vector3.up * -9.81f; //gravity constant	
+            gravity = Vector3.up * -TrajectoryHelper.GRAVITY; //gravity constant	
 
             moving = true;
         }
