@@ -16,7 +16,7 @@ public class PatrolToplayer : MonoBehaviour
 
 	public float delayAtPatrolPointMax = 5f;
 
-	private PatrolBehaviorState1 patrolBehaviorState1;
+	private PatrolBehaviorState patrolBehaviorState;
 
 	private int patrolPointIndex;
 
@@ -42,7 +42,7 @@ public class PatrolToplayer : MonoBehaviour
 	{
 		PlayRandomWalkAnimation();
 		patrolPointIndex = 0;
-		patrolBehaviorState1 = PatrolBehaviorState1.MovingToNextPatrolPoint;
+		patrolBehaviorState = PatrolBehaviorState.MovingToNextPatrolPoint;
 		timeToWaitBeforeNextMove = -1f;
 	}
 
@@ -88,7 +88,7 @@ public class PatrolToplayer : MonoBehaviour
 		if ((GetCurrentDestination() - transform.position).magnitude < 0.5f)
 		{
 			timeToWaitBeforeNextMove = UnityEngine.Random.Range(delayAtPatrolPointMin, delayAtPatrolPointMax);
-			patrolBehaviorState1 = PatrolBehaviorState1.WaitingForNextMove;
+			patrolBehaviorState = PatrolBehaviorState.WaitingForNextMove;
 		}
 	}
 
@@ -102,16 +102,16 @@ public class PatrolToplayer : MonoBehaviour
 		{
 			ChooseNextDestination();
 			PlayRandomWalkAnimation();
-			patrolBehaviorState1 = PatrolBehaviorState1.MovingToNextPatrolPoint;
+			patrolBehaviorState = PatrolBehaviorState.MovingToNextPatrolPoint;
 		}
 	}
 
 	public virtual void Update()
 	{
 		PlayRandomWalkAnimation();
-		if (patrolBehaviorState1 == PatrolBehaviorState1.MovingToNextPatrolPoint)
+		if (patrolBehaviorState == PatrolBehaviorState.MovingToNextPatrolPoint)
 			UpdateMovingToNextPatrolPoint();
-		else if (patrolBehaviorState1 == PatrolBehaviorState1.WaitingForNextMove)
+		else if (patrolBehaviorState == PatrolBehaviorState.WaitingForNextMove)
 			UpdateWaitingForNextMove();
 	}
 

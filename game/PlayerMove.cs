@@ -144,10 +144,10 @@ public class PlayerMove : MonoBehaviour
 	{
 		trans3 = true;
 		trans4 = false;
-		Vector3 vector = gameObject.transform.position;
+		Vector3 position = gameObject.transform.position;
 		// Steps back one unit on world z when leaving the horse.
-		vector.z -= 1f;
-		gameObject.transform.position = vector;
+		position.z -= 1f;
+		gameObject.transform.position = position;
 		gameObject.animation.CrossFade("walkBow", 0.2f, PlayMode.StopAll);
 		audio.clip = soundWalk;
 		Invoke("PlayerRun", 2f);

@@ -12,7 +12,7 @@ public class PlayerSword : MonoBehaviour
 	
 	public GameObject prefebBlood;
 	
-	private GameObject bloodEffectStag;
+	private GameObject bloodEffect;
 	
 	public AudioClip ArcherDeathSound;
 
@@ -35,12 +35,12 @@ public class PlayerSword : MonoBehaviour
 			{
 				AudioSource.PlayClipAtPoint(ArcherDeathSound, other.gameObject.transform.position, 10f);
 			}
-			bloodEffectStag = (GameObject)Instantiate(prefebBlood, other.gameObject.transform.position + new Vector3(0f, 1f, 0f), other.gameObject.transform.rotation);
-			Destroy(bloodEffectStag, 3f);
-			bloodEffectStag = (GameObject)Instantiate(prefebBlood, other.gameObject.transform.position + new Vector3(0f, 1f, 0f), other.gameObject.transform.rotation);
-			Destroy(bloodEffectStag, 3f);
-			bloodEffectStag = (GameObject)Instantiate(prefebBlood, other.gameObject.transform.position + new Vector3(0f, 1f, 0f), other.gameObject.transform.rotation);
-			Destroy(bloodEffectStag, 3f);
+			bloodEffect = (GameObject)Instantiate(prefebBlood, other.gameObject.transform.position + new Vector3(0f, 1f, 0f), other.gameObject.transform.rotation);
+			Destroy(bloodEffect, 3f);
+			bloodEffect = (GameObject)Instantiate(prefebBlood, other.gameObject.transform.position + new Vector3(0f, 1f, 0f), other.gameObject.transform.rotation);
+			Destroy(bloodEffect, 3f);
+			bloodEffect = (GameObject)Instantiate(prefebBlood, other.gameObject.transform.position + new Vector3(0f, 1f, 0f), other.gameObject.transform.rotation);
+			Destroy(bloodEffect, 3f);
 			other.gameObject.GetComponent<CapsuleCollider>().enabled = false;
 			// FreezePositionY replaces any earlier constraints on the enemy's rigidbody.
 			other.rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
@@ -66,8 +66,8 @@ public class PlayerSword : MonoBehaviour
 			{
 				AudioSource.PlayClipAtPoint(DogSound, other.gameObject.transform.position);
 			}
-			bloodEffectStag = (GameObject)Instantiate(prefebBlood, other.gameObject.transform.position + new Vector3(0f, 0.5f, 0f), other.gameObject.transform.rotation);
-			Destroy(bloodEffectStag, 2f);
+			bloodEffect = (GameObject)Instantiate(prefebBlood, other.gameObject.transform.position + new Vector3(0f, 0.5f, 0f), other.gameObject.transform.rotation);
+			Destroy(bloodEffect, 2f);
 			// SpiderHealth is a shared static. The spider dies on the hit that takes it to zero or
 			// below, so a starting value of 3 needs 3 hits.
 			lastFight.SpiderHealth--;

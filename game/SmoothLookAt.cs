@@ -107,9 +107,9 @@ public class SmoothLookAt : MonoBehaviour
 				Touch touch = Input.GetTouch(0);
 				Touch touch1 = Input.GetTouch(1);
 				
-	 		    Vector2 prevDist = touch.position-touch1.position;
-				Vector2 distT = touch.position - touch.deltaPosition - (touch1.position - touch1.deltaPosition);
-	            distanceCurrent -= (prevDist.magnitude - distT.magnitude)/2;
+	 		    Vector2 currentDist = touch.position-touch1.position;
+				Vector2 prevDist = touch.position - touch.deltaPosition - (touch1.position - touch1.deltaPosition);
+	            distanceCurrent -= (currentDist.magnitude - prevDist.magnitude)/2;
 			}
 			
 			

@@ -1,12 +1,5 @@
 using UnityEngine;
 
-//----PatrolBehaviorenewenums----
-public enum PatrolBehaviorState1
-{
-	MovingToNextPatrolPoint,
-	WaitingForNextMove
-}
-
 //----
 public enum ConstraintAxis
 {

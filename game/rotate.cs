@@ -77,12 +77,12 @@ public class rotate : MonoBehaviour
 			{
 				Touch touch1 = Input.GetTouch(0);
 				Touch touch2 = Input.GetTouch(1);
-				Vector2 prevPosition = touch1.position - touch2.position;
+				Vector2 currentVec = touch1.position - touch2.position;
 				Vector2 prevVec = touch1.position - touch1.deltaPosition -
 					(touch2.position - touch2.deltaPosition);
 				// This is the current finger gap minus last frame's gap. Spreading from 180 to 200
 				// pixels gives 20, which cuts distance by 10 before the clamp.
-				float deltaMag = prevPosition.magnitude - prevVec.magnitude;
+				float deltaMag = currentVec.magnitude - prevVec.magnitude;
 				distanceCurrent -= deltaMag /2;
 			}
 			distanceCurrent = Mathf.Clamp(distanceCurrent, distanceMin, distanceMax);

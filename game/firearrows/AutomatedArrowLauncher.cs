@@ -198,7 +198,7 @@ namespace firearrows
 
                     //we must refactor our targetTrackedVector to include the time of flight, 
                     Vector3 enhancedVector = targetTrackedVector
-                    * TrajectoryHelper.CalcFLightTime(
+                    * TrajectoryHelper.CalcFlightTime(
                                                         force, transform.position,
                                                         target.transform.position,
                                                         TrajectoryHelper.calcFireAngle(force, transform.position, target.transform.position)

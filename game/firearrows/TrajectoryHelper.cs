@@ -31,7 +31,7 @@ namespace firearrows
         }
 
         // horizontal distance over horizontal speed
-        public static float CalcFLightTime(float speed, Vector3 from, Vector3 to, float angle)
+        public static float CalcFlightTime(float speed, Vector3 from, Vector3 to, float angle)
         {
             Vector3 delta = to - from;
             return new Vector2(delta.x, delta.z).magnitude / (speed * Mathf.Cos(angle));
