@@ -3,9 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class AllScreenAdjust : MonoBehaviour
 {
-		public AllScreenAdjust()
-		{
-		}
 		
 		public void Start ()
 		{

@@ -139,9 +139,6 @@ public class ArcherEnemyAI : MonoBehaviour
 
 		private float damage = 0.5f;
 
-		public ArcherEnemyAI ()
-		{
-		}
 
 		public void Start ()
 		{

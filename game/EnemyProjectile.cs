@@ -56,13 +56,6 @@ public class EnemyProjectile : MonoBehaviour
 
     private float directionSetting;
 
-    public EnemyProjectile()
-    {
-        disabled = true;
-        life = 5f;
-        arrowIns = true;
-    }
-
     public virtual void Start()
     {
         check = false;

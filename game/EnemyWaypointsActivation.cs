@@ -9,9 +9,6 @@ public class EnemyWaypointsActivation : MonoBehaviour
 		[System.NonSerialized]
 		public static bool isEnd;
 	
-		public EnemyWaypointsActivation ()
-		{
-		}
 		
 		public bool once;
 

@@ -10,8 +10,6 @@ public class FortreasureBoat : MonoBehaviour
 
 
 	public	bool check;
-	public FortreasureBoat(){
-	}
 	// Use this for initialization
 	public virtual void Start ()
 	{

@@ -67,11 +67,6 @@ public class GameController : MonoBehaviour
 	
 	public Rect rectPause,rectPauseNormal,rectPauseHover,rectFire,rectFireNormal,rectFireHover,rectSniper,rectSniperNormal,rectSniperHover;
 	
-	public GameController()
-	{
-		isPauseAds = true;
-	}
-
 	/// <summary>
 	/// Statics survive scene loads, so every flag and counter is reset here. A value left out would
 	/// carry over from the previous level.

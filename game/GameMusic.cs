@@ -9,8 +9,6 @@ public class GameMusic : MonoBehaviour
 
 	public	GameObject o;
 
-	public GameMusic(){
-	}
 	// Use this for initialization
 	public virtual void Start ()
 	{

@@ -14,8 +14,6 @@ public class GemTrigger : MonoBehaviour
 	public	GameObject triggerSceneChange1;
 	public	GameObject triggerSceneChange2;
 	public	GameObject triggerSceneChange3;
-	public GemTrigger(){
-	}
 	// Use this for initialization
 	public virtual void Start ()
 	{

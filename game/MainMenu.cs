@@ -688,9 +688,5 @@ public class MainMenu : MonoBehaviour
 			
 			
 		}
-	void Main(){
-		
-		
-	}
 	
 }

@@ -25,5 +25,4 @@ public class SmoothFollow2D : MonoBehaviour
 		float newPosY = Mathf.SmoothDamp (thisTransform.position.y, target.position.y, ref velocity.y, smoothTime);
 		thisTransform.position = new Vector3 (thisTransform.position.x, newPosY, thisTransform.position.z);	
 	}
-	void Main () {}
 }

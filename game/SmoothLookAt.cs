@@ -155,5 +155,4 @@ public class SmoothLookAt : MonoBehaviour
 	}
 	
 	
-	 void Main () {}
 }

@@ -91,5 +91,4 @@ public class Sounds : MonoBehaviour
 		Invoke("wind",Random.Range(6,9));
 	}
 	
-	void Main () {}
 }

@@ -3,9 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class SpecificPosition : MonoBehaviour
 {
-		public SpecificPosition ()
-		{
-		}
 		
 		public void Start ()
 		{

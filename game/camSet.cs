@@ -55,5 +55,4 @@ public class camSet : MonoBehaviour
 		Time.timeScale = 1;
 		GameController.isGUI = true;		
 	}
-	void Main () {}
 }

@@ -26,5 +26,4 @@ public class joy : MonoBehaviour
 	{
 	
 	}
-	void Main () {}
 }

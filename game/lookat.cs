@@ -50,5 +50,4 @@ public class lookat : MonoBehaviour
 		isPoint2=false;
 		isPoint3=true;
 	}
-	void Main () {}
 }

@@ -3,9 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class mouseSpin : MonoBehaviour
 {
-		public mouseSpin ()
-		{
-		}
 		
 		public void Update ()
 		{

@@ -9,9 +9,6 @@ public class preserveLocalPosition : MonoBehaviour
 
 		public SkinnedMeshRenderer skinnedMeshRenderer;
 		//  We get this reference from the inspector
-		public preserveLocalPosition ()
-		{
-		}
 		
 		public void Start ()
 		{

@@ -3,9 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class rope : MonoBehaviour
 {
-		public rope ()
-		{
-		}
 		
 		/// <summary>
 		/// Update is empty, so this component adds no per-frame behaviour.

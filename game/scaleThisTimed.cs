@@ -12,8 +12,6 @@ public class scaleThisTimed : MonoBehaviour
 	public	float scaleUpTime;
 	public	float remainScaled;
 	public	float scaleDownTime;
-	public scaleThisTimed(){
-	}
 	// Update is called once per frame
 	public virtual void Update ()
 	{

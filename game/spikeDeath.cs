@@ -4,9 +4,6 @@ public class spikeDeath : MonoBehaviour
 {
 	public GameController gameController;
 
-	public spikeDeath()
-	{
-	}
 	public virtual void Start()
 	{
 	}

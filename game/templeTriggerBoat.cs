@@ -4,9 +4,6 @@ public class templeTriggerBoat : MonoBehaviour
 {
 	public GameObject Boat;
 
-	public templeTriggerBoat()
-	{
-	}
 	public virtual void Start()
 	{
 	}

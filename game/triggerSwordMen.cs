@@ -4,9 +4,6 @@ public class triggerSwordMen : MonoBehaviour
 {
 	public GameObject SwordMan;
 
-	public triggerSwordMen()
-	{
-	}
 	public virtual void Start()
 	{
 	}

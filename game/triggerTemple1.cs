@@ -4,9 +4,6 @@ public class triggerTemple1 : MonoBehaviour
 {
 	public GameObject Archer1;
 
-	public triggerTemple1()
-	{
-	}
 	public virtual void Start()
 	{
 	}

@@ -6,9 +6,6 @@ public class triggerTemple2 : MonoBehaviour
 
 	public GameObject Archer2;
 
-	public triggerTemple2()
-	{
-	}
 	public virtual void Start()
 	{
 	}

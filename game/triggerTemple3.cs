@@ -4,9 +4,6 @@ public class triggerTemple3 : MonoBehaviour
 {
 	public GameObject Archer3;
 
-	public triggerTemple3()
-	{
-	}
 	public virtual void Start()
 	{
 	}

@@ -4,9 +4,6 @@ public class triggerTemple4 : MonoBehaviour
 {
 	public GameObject Archer4;
 
-	public triggerTemple4()
-	{
-	}
 	public virtual void Start()
 	{
 	}

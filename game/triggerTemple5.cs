@@ -6,9 +6,6 @@ public class triggerTemple5 : MonoBehaviour
 
 	public GameObject Archer2;
 
-	public triggerTemple5()
-	{
-	}
 	public virtual void Start()
 	{
 	}
