@@ -139,7 +139,6 @@ public class ArcherEnemyAI : MonoBehaviour
 
 		private float damage = 0.5f;
 
-
 		public void Start ()
 		{
 				isDeathSound = true;
